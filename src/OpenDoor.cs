@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class OpenDoor : MonoBehaviour {
+
+	float nextFire;
+	float fireRate=10;
+	float distance=9;
+	float i;
+	public GameObject position;
+	// Use this for initialization
+	void Start () {
+	
+		// Stores the door's closed rotation so it can be restored when the player walks away.
+		position.transform.rotation = transform.rotation;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		if(GameObject.Find("Player")!=null)
+		distance = Vector3.Distance (transform.position, GameObject.Find ("Player").transform.position);
+
+		// i grows by one each frame up to 15, so the door turns 1 + 2 + ... + 15 = 120 degrees
+		// about z.
+		if(distance<4 && i<15)
+		{
+			i++;
+			transform.Rotate (new Vector3 (0, 0, i));
+			
+		}
+		else if(distance>6 && i>0 && Constants.anim)
+		{
+			
+			i=0;
+			transform.rotation=position.transform.rotation;
+		}
+	
+	
+	
+	}
+}
