@@ -25,7 +25,7 @@ public class Constants: MonoBehaviour {
     public static bool flag = false;
     public static float Timing;
     public static bool Hit=false;
-    public static string Player_Last_Unlock;
+    public static string Player_Last_Unlock = "LevelsUnlocked";
     public static string SoundValue;
     public static int Sound_Impact;
     public static int health;

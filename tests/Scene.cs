@@ -1,0 +1,40 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts each test on an empty stand-in with the host's scenes registered and no saved values,
+/// as a first launch.
+/// </summary>
+public abstract class Scene
+{
+	protected const float Step = 0.02f;
+
+	protected Scene()
+	{
+		Host.Reset();
+		Host.PrefsFile(null);
+		Host.Seed(1);
+		Scenes.Register();
+		MoPubAds.Calls.Clear();
+		GameAnalyticsSDK.Wrapper.GA_Wrapper.Events.Clear();
+	}
+
+	protected static void Open(string scene)
+	{
+		Host.Load(scene);
+		Host.Frame(Step);
+	}
+
+	protected static GameObject Find(string name) { return GameObject.Find(name); }
+
+	protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	protected static GameObject Make(string name, GameObject parent = null)
+	{
+		var g = new GameObject(name);
+		if (parent != null) g.transform.parent = parent.transform;
+		return g;
+	}
+}
