@@ -37,6 +37,7 @@ public class ModeAndLevelSelection : MonoBehaviour {
 		// Players with 11 or more unlocked levels open on mode 2, so only the left arrow is shown.
 		if (PlayerPrefs.GetInt ("LevelsUnlocked")>=11)
 		{
+			mode=2;
 			mode1.SetActive (false);
 			mode2.SetActive (true);
 			mode3.SetActive (false);

@@ -1,5 +1,6 @@
 // Stand-in for iTween, the tweening plug-in: MoveTo moves the object to the point over that many
-// seconds of game time; the camera fades draw nothing.
+// seconds of game time, fast at first and slowing as it arrives (the plug-in's default ease out);
+// the camera fades draw nothing.
 using System.Collections;
 using UnityEngine;
 
@@ -33,7 +34,7 @@ public class iTween : MonoBehaviour
 	{
 		elapsed += Time.deltaTime;
 		float t = duration > 0 ? Mathf.Clamp(elapsed / duration, 0, 1) : 1;
-		transform.position = from + (to - from) * t;
+		transform.position = from + (to - from) * (t < 1 ? 1 - (float)System.Math.Pow(2, -10 * t) : 1);
 		if (t >= 1) Destroy(this);
 	}
 }
