@@ -32,7 +32,7 @@ public static class Program
 		PlayerPrefs.Save();
 	}
 
-	static void Run(string line)
+	public static void Run(string line)
 	{
 		if (line == "" || line.StartsWith("#")) return;
 		string[] words = line.Split(' ', 2);
@@ -97,7 +97,7 @@ public static class Program
 
 	// Turns the view as dragging the mouse would: the axes of one frame move the player's
 	// SmoothRotationScript by the yaw and pitch that face the target.
-	static void Aim(string name)
+	public static void Aim(string name)
 	{
 		Transform eye = Camera.main.transform;
 		SmoothRotationScript look = Root(eye.gameObject).GetComponent<SmoothRotationScript>();
