@@ -1,19 +1,23 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts each test on an empty stand-in with the host's scenes registered and no saved values,
-/// as a first launch.
+/// Starts each test on an empty stand-in with the host's scenes registered, no saved values and
+/// the game-wide values as at launch.
 /// </summary>
 public abstract class Scene
 {
 	protected const float Step = 0.02f;
+	static readonly System.Collections.Generic.Dictionary<System.Reflection.FieldInfo, object> launch =
+		typeof(Constants).GetFields().Where(f => f.IsStatic).ToDictionary(f => f, f => f.GetValue(null));
 
 	protected Scene()
 	{
 		Host.Reset();
+		foreach (var field in launch) field.Key.SetValue(null, field.Value);
 		Host.PrefsFile(null);
 		Host.Seed(1);
 		Scenes.Register();

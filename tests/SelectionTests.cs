@@ -126,8 +126,12 @@ public class SelectionTests : Scene
 	[Fact]
 	public void ObjectiveIsTypedOutBeforePlayLoadsTheLevel()
 	{
-		Constants.Level = 2;
-		Open("ObjectiveScene");
+		PlayerPrefs.SetInt("LevelsUnlocked", 2);
+		Open("LevelSelection");
+		List.SelectedScene(List.Level2.GetComponent<Button>());
+		List.SelectPressed();
+		Host.Frame(Step);
+		Host.Frame(Step);
 		string objective = "Kill all Enemies in time to Complete Level!";
 		Assert.Equal(objective, Constants.objectiveText);
 		Host.Run(1.3f);

@@ -16,7 +16,7 @@ public class ShootingTests : Scene
 	}
 
 	static GameObject[] Boards() { return Host.Objects().Where(g => System.Text.RegularExpressions.Regex.IsMatch(g.name, @"^Board\d\(Clone\)$")).ToArray(); }
-	static int Count(string name) { return Host.Objects().Count(g => g.name == name); }
+	static int Count(string name) { return Host.Objects().Count(g => g.name.StartsWith(name)); }
 
 	// Fires one round as the fire button does, then waits out the button's pause.
 	static void Shoot(string target)
