@@ -52,6 +52,7 @@ namespace UnityEngine
 			Input.keysDown.Clear(); Input.keysUp.Clear(); Input.axes.Clear(); Input.buttons.Clear(); Input.buttonsBefore.Clear(); Input.touches.Clear();
 			Input.mouseHeld = Input.mouseWasHeld = false;
 			Application.platform = RuntimePlatform.LinuxPlayer;
+			UnityEngine.Screen.width = 800; UnityEngine.Screen.height = 480;
 		}
 
 		// Replaces the scene now, as a load at the end of a frame does.
