@@ -58,8 +58,7 @@ public static class Program
 		}
 		string[] call = words[0].Split('.');
 		if (call.Length != 2) throw new Exception("unknown command " + words[0]);
-		MonoBehaviour target = Live().SelectMany(g => g.transform.GetComponentsInChildren<MonoBehaviour>())
-			.FirstOrDefault(b => b.GetType().Name == call[0] && b.enabled);
+		MonoBehaviour target = Live().Select(g => g.GetComponent(call[0]) as MonoBehaviour).FirstOrDefault(b => b != null && b.enabled);
 		if (target == null) throw new Exception("no active " + call[0]);
 		var method = target.GetType().GetMethods().FirstOrDefault(m => m.Name == call[1] && m.GetParameters().Length == (arg == null ? 0 : 1));
 		if (method == null) throw new Exception(call[0] + " has no method " + call[1] + (arg == null ? "" : " taking one argument"));

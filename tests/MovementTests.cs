@@ -8,11 +8,7 @@ using Xunit;
 /// </summary>
 public class MovementTests : Scene
 {
-	static Vector3 Pixel(float x, float y)
-	{
-		float tan = (float)System.Math.Tan(System.Math.PI / 6), aspect = (float)Screen.width / Screen.height;
-		return new Vector3((x / 10 / tan / aspect + 1) / 2 * Screen.width, (y / 10 / tan + 1) / 2 * Screen.height, 0);
-	}
+	static Vector3 Pixel(float x, float y) { return ScreenPoint(new Vector3(x, y, 10)); }
 
 	static JoyStick Stick()
 	{

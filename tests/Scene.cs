@@ -35,6 +35,13 @@ public abstract class Scene
 
 	protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
+	// The screen point of a spot seen by a camera at the origin that looks down +z.
+	protected static Vector3 ScreenPoint(Vector3 p)
+	{
+		float tan = (float)System.Math.Tan(System.Math.PI / 6), aspect = (float)Screen.width / Screen.height;
+		return new Vector3((p.x / p.z / tan / aspect + 1) / 2 * Screen.width, (p.y / p.z / tan + 1) / 2 * Screen.height, 0);
+	}
+
 	protected static GameObject Make(string name, GameObject parent = null)
 	{
 		var g = new GameObject(name);

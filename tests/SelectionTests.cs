@@ -189,9 +189,7 @@ public class SelectionTests : Scene
 
 	static void Click(GameObject target)
 	{
-		Vector3 p = target.transform.position;
-		float tan = (float)System.Math.Tan(System.Math.PI / 6), aspect = (float)Screen.width / Screen.height;
-		Host.Mouse(new Vector3((p.x / p.z / tan / aspect + 1) / 2 * Screen.width, (p.y / p.z / tan + 1) / 2 * Screen.height, 0), true);
+		Host.Mouse(ScreenPoint(target.transform.position), true);
 		Host.Frame(Step);
 		Host.Mouse(Input.mousePosition, false);
 		Host.Frame(Step);

@@ -52,8 +52,7 @@ public class TruckTests : Scene
 
 	static Touch TouchOn(GameObject button, TouchPhase phase)
 	{
-		float x = button.transform.position.x / 10 / (float)System.Math.Tan(System.Math.PI / 6) / ((float)Screen.width / Screen.height);
-		return new Touch { position = new Vector2((x + 1) / 2 * Screen.width, Screen.height / 2f), phase = phase };
+		return new Touch { position = ScreenPoint(button.transform.position), phase = phase };
 	}
 
 	[Fact]
