@@ -15,6 +15,8 @@ public static class Program
 	public static void Main()
 	{
 		Host.PrefsFile(Environment.GetEnvironmentVariable("SHOOTING_RANGE_PREFS") ?? "player.prefs");
+		string gdpr = Environment.GetEnvironmentVariable("SHOOTING_RANGE_GDPR");
+		if (gdpr != null) MoPubAndroid.IsGdprApplicable = bool.Parse(gdpr);
 		Scenes.Register();
 		Host.Load("MainMenu");
 		Host.Frame(Step);
@@ -41,6 +43,21 @@ public static class Program
 		{
 			case "key":
 				Host.KeyDown(Enum.Parse<KeyCode>(arg));
+				Host.Frame(Step);
+				return;
+			case "slide":
+				string[] slider = arg.Split(' ');
+				Named(slider[0]).GetComponent<Slider>().value = float.Parse(slider[1], CultureInfo.InvariantCulture);
+				Host.Frame(Step);
+				return;
+			case "away":
+				Message("OnApplicationFocus", false);
+				Message("OnApplicationPause", true);
+				Host.Frame(Step);
+				return;
+			case "back":
+				Message("OnApplicationPause", false);
+				Message("OnApplicationFocus", true);
 				Host.Frame(Step);
 				return;
 			case "aim":
@@ -77,6 +94,17 @@ public static class Program
 	static GameObject[] Live()
 	{
 		return Host.Objects();
+	}
+
+	static MonoBehaviour[] Scripts()
+	{
+		return Live().Where(g => g.transform.parent == null).SelectMany(g => g.transform.GetComponentsInChildren<MonoBehaviour>()).Where(b => b.enabled).ToArray();
+	}
+
+	// Sends what the phone sends as the app goes away or comes back to every active script.
+	static void Message(string method, bool value)
+	{
+		foreach (MonoBehaviour b in Scripts()) Host.Send(b, method, value);
 	}
 
 	// Prefers an object whose board is still standing, so "aim Body" finds the next target.
@@ -124,5 +152,8 @@ public static class Program
 			if (value == null && g.GetComponent<Button>() != null) value = g.GetComponent<Button>().enabled ? "button" : "button (disabled)";
 			if (value != null) Console.WriteLine("  " + g.name + ": " + value);
 		}
+		Host.Labels.Clear();
+		foreach (MonoBehaviour b in Scripts()) Host.Send(b, "OnGUI");
+		foreach (string label in Host.Labels) Console.WriteLine("  label: " + label);
 	}
 }

@@ -91,6 +91,10 @@ public static class Scenes
 		menu.senstivityPopup = Obj("SettingsPopup", canvas);
 		menu.senstivitySlider = Slider("SenstivitySlider", menu.senstivityPopup);
 		Button("Cancel", menu.senstivityPopup);
+		Obj("AppPaused").AddComponent<AppPaused>();
+		ConsentAvailability consent = Obj("ConsentAvailability").AddComponent<ConsentAvailability>();
+		consent.PrivacyStatusBtn = Hidden(Button("Privacy", canvas));
+		consent.PrivacyPolicyURL = "https://example.com/privacy";
 	}
 
 	static void BuildGunSelection()
@@ -236,7 +240,6 @@ public static class Scenes
 		foreach (string name in new[] { "HomeButton", "RetryButton" }) Button(name, fail);
 
 		GameObject player = Obj("Player", null, "Player");
-		player.transform.position = new Vector3(0, 1.6f, 0);
 		player.AddComponent<BoxCollider>().size = new Vector3(1, 3.2f, 1);
 		player.AddComponent<AudioSource>();
 		player.AddComponent<SmoothRotationScript>();
@@ -250,6 +253,7 @@ public static class Scenes
 		pc.pistol = guns[0]; pc.Ak47 = guns[1]; pc.UMP = guns[2]; pc.M4A1 = guns[3]; pc.ShotGun = guns[4];
 		Obj("Spark", eye, "Spark").AddComponent<ParticleSystem>();
 		Obj("Muzzle", eye, "Muzzle").AddComponent<ParticleSystem>();
+		player.transform.position = new Vector3(0, 1.6f, 0);
 		pc.headShotAnimation = headShot;
 		pc.crossAir = crosshair.gameObject;
 		pc.zoomImage = zoomImage;

@@ -479,9 +479,9 @@ public class PlayerController : MonoBehaviour {
 			
 			gunRange = 2000.0f ;
 			toggleGun = false;
-			if(PlayerPrefs.GetInt("gun") == 0)
+			if(PlayerPrefs.GetString("gun") == "Pistol")
 			{
-				pistol.SetActive (false);
+				pistol.SetActive (true);
 			}
 			else{
 				zoomPressed.SetActive (true);

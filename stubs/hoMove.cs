@@ -1,5 +1,6 @@
-// Stand-in for hoMove, the waypoint-mover plug-in: it carries its object forward at speed until
-// Stop halts it; there are no waypoints.
+// Stand-in for hoMove, the waypoint-mover plug-in: it carries its object forward at speed, playing
+// walkAnim, and holds its place while isFiringState is set or once Stop halts it; there are no
+// waypoints.
 using UnityEngine;
 
 public class hoMove : MonoBehaviour
@@ -16,6 +17,8 @@ public class hoMove : MonoBehaviour
 
 	void Update()
 	{
+		if (isFiringState) return;
 		transform.position = transform.position + transform.forward * speed * Time.deltaTime;
+		if (walkAnim != null) GetComponent<Animation>().Play(walkAnim.name);
 	}
 }

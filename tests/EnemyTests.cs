@@ -150,9 +150,12 @@ public class EnemyTests : Scene
 		Host.Frame(Step);
 		Assert.Equal(3, mover.speed);
 		Assert.Equal(ai.run, mover.walkAnim);
+		Host.Frame(Step);
+		Assert.True(g.GetComponent<Animation>().IsPlaying("Run"));
 		Assert.Equal(10, Health);
 
 		mover.isFiringState = true;
+		Vector3 stand = g.transform.position;
 		Host.Frame(Step);
 		Assert.True(g.GetComponent<Animation>().IsPlaying("Shot_Rifle"));
 		Assert.Equal(9, Health);
@@ -161,6 +164,7 @@ public class EnemyTests : Scene
 		Assert.Equal(9, Health);
 		Host.Run(0.2f);
 		Assert.Equal(8, Health);
+		Assert.Equal(stand, g.transform.position);
 	}
 
 	[Fact]

@@ -33,4 +33,16 @@ public class HostTests : Scene
 		Assert.Equal("Scene3", Host.SceneName);
 		Assert.Equal("0 / 4", Get<UnityEngine.UI.Text>("KillCounter").text);
 	}
+
+	[Fact]
+	public void AimFindsTheHeadAfterTheViewHasTurned()
+	{
+		Open("MainMenu");
+		foreach (string line in new[] { "MainMenu.Next", "GunSelection.selectGun", "ModeAndLevelSelection.TaskSelected 1", "ModeAndLevelSelection.Play", "wait 7",
+			"aim Ground", "PlayerController.Fire", "wait 0.3", "aim Head", "PlayerController.Fire", "wait 0.3", "aim Body", "PlayerController.Fire", "wait 4" })
+			Program.Run(line);
+
+		Assert.Equal(2, PlayerPrefs.GetInt("LevelsUnlocked"));
+		Assert.Equal(430, PlayerPrefs.GetInt(Constants.totalCurrency));
+	}
 }

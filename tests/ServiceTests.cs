@@ -9,25 +9,17 @@ public class ServiceTests : Scene
 	public void AppPauseShowsAMessageAndComingBackReloadsSceneOne()
 	{
 		Open("MainMenu");
-		AppPaused pause = Make("AppPaused").AddComponent<AppPaused>();
-		Host.Frame(Step);
-		Host.Send(pause, "OnApplicationFocus", false);
-		Host.Labels.Clear();
-		Host.Send(pause, "OnGUI");
+		Program.Run("away");
+		Program.Run("show");
 		Assert.Equal(new[] { "Game paused" }, Host.Labels);
-		Host.Send(pause, "OnApplicationPause", false);
-		Host.Frame(Step);
+		Program.Run("back");
+		Program.Run("show");
+		Assert.Empty(Host.Labels);
 		Assert.Equal("MainMenu", Host.SceneName);
 
 		AppPaused.IsShown = true;
-		pause = Make("AppPaused").AddComponent<AppPaused>();
-		Host.Frame(Step);
-		Host.Send(pause, "OnApplicationPause", true);
-		Host.Labels.Clear();
-		Host.Send(pause, "OnGUI");
-		Assert.Single(Host.Labels);
-		Host.Send(pause, "OnApplicationPause", false);
-		Host.Frame(Step);
+		Program.Run("away");
+		Program.Run("back");
 		Assert.Equal(1, Application.loadedLevel);
 	}
 
@@ -48,19 +40,16 @@ public class ServiceTests : Scene
 	static ConsentAvailability Consent(bool? gdpr)
 	{
 		MoPubAndroid.IsGdprApplicable = gdpr;
-		ConsentAvailability consent = Make("Consent").AddComponent<ConsentAvailability>();
-		consent.PrivacyPolicyURL = "https://example.com/privacy";
-		consent.PrivacyStatusBtn = Make("PrivacyButton");
-		consent.PrivacyStatusBtn.SetActive(false);
-		Host.Frame(Step);
-		return consent;
+		Open("MainMenu");
+		MoPubAds.Calls.Clear();
+		return Get<ConsentAvailability>("ConsentAvailability");
 	}
 
 	[Fact]
 	public void WhereGdprAppliesTheConsentDialogLoadsAndShowsTwoSecondsLater()
 	{
 		ConsentAvailability consent = Consent(true);
-		Assert.NotNull(Find("PrivacyButton"));
+		Assert.NotNull(Find("Privacy"));
 		consent.PrivacyStatusChange();
 		Assert.Equal(new[] { "LoadConsentDialog" }, MoPubAds.Calls);
 		Host.Run(1.9f);
@@ -79,7 +68,7 @@ public class ServiceTests : Scene
 			consent.PrivacyStatusChange();
 			Host.Run(3);
 			Assert.Empty(MoPubAds.Calls);
-			Assert.Equal("https://example.com/privacy", Host.OpenedURL);
+			Assert.Equal(consent.PrivacyPolicyURL, Host.OpenedURL);
 		}
 	}
 

@@ -189,7 +189,17 @@ public class ShootingTests : Scene
 		Shoot("Wall");
 		Assert.Equal(0, Count("GroundHit(Clone)"));
 		Player.GunChange();
+		Assert.Null(Find("Pistol"));
+		Assert.NotNull(Find("AK47"));
+		Assert.NotNull(Find("ZoomButton"));
 		Shoot("Wall");
+		Assert.Equal(1, Count("GroundHit(Clone)"));
+
+		Play(1);
+		Player.GunChange();
+		Player.GunChange();
+		Assert.NotNull(Find("Pistol"));
+		Shoot("Ground");
 		Assert.Equal(1, Count("GroundHit(Clone)"));
 	}
 
