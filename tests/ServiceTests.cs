@@ -68,7 +68,7 @@ public class ServiceTests : Scene
 			consent.PrivacyStatusChange();
 			Host.Run(3);
 			Assert.Empty(MoPubAds.Calls);
-			Assert.Equal(consent.PrivacyPolicyURL, Host.OpenedURL);
+			Assert.Equal("https://example.com/privacy", Host.OpenedURL);
 		}
 	}
 
