@@ -34,6 +34,7 @@ public class CarMovementScript : MonoBehaviour {
 		if(distance2<7){
 			agent.Stop();
 		}else{
+			agent.Resume();
 			agent.SetDestination(target[random].position);
 		}
 	}

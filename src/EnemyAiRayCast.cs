@@ -53,11 +53,11 @@ public class EnemyAiRayCast : MonoBehaviour {
                     }
 
                 }
-                // Origin is 0.7 up and 2 along world Z, not along the enemy's facing. No layer
-                // mask, so any collider can block the cast.
-                if (Physics.SphereCast(new Vector3(transform.position.x, transform.position.y + 0.7f, transform.position.z + 2), 1, transform.TransformDirection(Vector3.forward), out hit, 2000))
+                // Origin is 0.7 up and 2 along the enemy's facing. No layer mask, so any collider can
+                // block the cast.
+                if (Physics.SphereCast(transform.position + new Vector3(0, 0.7f, 0) + transform.TransformDirection(Vector3.forward) * 2, 1, transform.TransformDirection(Vector3.forward), out hit, 2000))
                 {
-                    Debug.DrawRay(new Vector3(transform.position.x, transform.position.y + 0.7f, transform.position.z + 2), transform.TransformDirection(Vector3.forward), Color.green, 1000, true);
+                    Debug.DrawRay(transform.position + new Vector3(0, 0.7f, 0) + transform.TransformDirection(Vector3.forward) * 2, transform.TransformDirection(Vector3.forward), Color.green, 1000, true);
 
 
 
@@ -89,7 +89,7 @@ public class EnemyAiRayCast : MonoBehaviour {
     /// </summary>
     public void EnemyAttacks()
     {
-        if (Constants.gamepause == false && Constants.gameover == false)
+        if (Constants.gamepause == false && Constants.gameover == false && GameObject.Find("Player") != null)
         {
             if (PlayerPrefs.GetInt("SoundEnabled") == 0 && GetComponent<AudioSource>().isPlaying == false)
             {

@@ -102,8 +102,8 @@ public class GameController : MonoBehaviour {
     void Update ()
     {
         
-        // Back or Escape pauses the same way as PauseButton.
-        if(Input.GetKeyDown(KeyCode.Escape))
+        // Back or Escape pauses the same way as PauseButton, but not over a level end dialog.
+        if(Input.GetKeyDown(KeyCode.Escape) && !LevelCompleteDialogue.activeSelf && !LevelFailDialogue.activeSelf)
         {
              if(PlayerPrefs.GetInt("SoundEnabled") == 0)
              {
@@ -167,8 +167,7 @@ public class GameController : MonoBehaviour {
 
         if (pressedButton.name == "HomeButton")
         {
-            // Loads the menu without resetting timeScale; the next scene's Start sets it back to 1
-            // if it uses this controller.
+            Time.timeScale = 1;
             Application.LoadLevel("MainMenu");
 
         }
@@ -182,6 +181,7 @@ public class GameController : MonoBehaviour {
         if (pressedButton.name == "HomeButtonPause")
         {
             MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
+            Time.timeScale = 1;
             Application.LoadLevel("MainMenu");
 
         }
@@ -206,6 +206,7 @@ public class GameController : MonoBehaviour {
 
     public void Home()
     {
+        Time.timeScale = 1;
         if (PlayerPrefs.GetInt("SoundEnabled") == 0)
         {
             GetComponent<AudioSource>().PlayOneShot(buttonSound);
@@ -226,6 +227,7 @@ public class GameController : MonoBehaviour {
 
     public void Next()
     {
+        Time.timeScale = 1;
         if (PlayerPrefs.GetInt("SoundEnabled") == 0)
         {
             GetComponent<AudioSource>().PlayOneShot(buttonSound);

@@ -53,7 +53,7 @@ public class JoyStick : MonoBehaviour {
                         OnMouseDragEvent(Input.GetTouch(i).position);
 
 					}
-				} else if (Input.GetTouch (i).phase == TouchPhase.Ended) {
+				} else if (Input.GetTouch (i).phase == TouchPhase.Ended || Input.GetTouch (i).phase == TouchPhase.Canceled) {
 					if (Input.GetTouch (i).fingerId == fingerId) {
 						OnMouseUpEvent (Input.GetTouch (i).position);
 						fingerId = -1;

@@ -97,7 +97,7 @@ public class JoyStickObjectMovementScript : MonoBehaviour {
         {
             character.SimpleMove(currentDir * finalSpeed);
         }
-        else
+        else if (moveJoystick.GetPosition().y < 0)
         {
             character.SimpleMove(currentDir * -finalSpeed);
         }

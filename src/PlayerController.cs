@@ -37,7 +37,7 @@ public class PlayerController : MonoBehaviour {
 	public GameObject pistol ,Ak47 ,UMP ,M4A1 ,ShotGun;
 	int bulletCounter ;
 	Color oldColorCrossHair;
-	Transform oldPosition ;
+	Vector3 oldPosition ;
 
 	int firedBullets ;
 	bool multiFire;
@@ -115,8 +115,7 @@ public class PlayerController : MonoBehaviour {
 
 	void Update(){
 
-		// This aim ray has no range limit and only recolours the crosshair. If it hits nothing,
-		// the crosshair keeps whatever colour it was last given.
+		// This aim ray has no range limit and only recolours the crosshair.
 		if(Physics.Raycast(playerCam.transform.position,playerCam.transform.TransformDirection(Vector3.forward) , out hit) ){
 			Debug.DrawRay(playerCam.transform.position , playerCam.transform.TransformDirection(Vector3.forward) * 100 ,Color.green);
 			if(hit.collider.tag== "enemy" || hit.collider.tag == "enemyparts" ||hit.collider.tag == "movingEnemy"){
@@ -125,6 +124,8 @@ public class PlayerController : MonoBehaviour {
 				crossAir.GetComponent<Image>().color = oldColorCrossHair;
 			}
 
+		}else{
+			crossAir.GetComponent<Image>().color = oldColorCrossHair;
 		}
 			
 		// While fire is held, one shot goes out each time fireRate elapses. For example, the AK47
@@ -414,9 +415,7 @@ public class PlayerController : MonoBehaviour {
 		//hide reload text and reload button
 		GameObject.Find("GameController").GetComponent<GameController>().reloadText.SetActive(false);
 		GameObject.Find("GameController").GetComponent<GameController>().reloadButton.SetActive(false);
-		// This stores a reference to the gun's Transform, so later reads return its current
-		// position, not the position at this moment.
-		oldPosition = GameObject.FindGameObjectWithTag ("gun").transform;
+		oldPosition = GameObject.FindGameObjectWithTag ("gun").transform.position;
 
 		iTween.MoveTo (GameObject.FindGameObjectWithTag ("gun"),
 			new Vector3 (GameObject.FindGameObjectWithTag ("gun").transform.position.x,
@@ -434,9 +433,9 @@ public class PlayerController : MonoBehaviour {
 		}
 		fireButton.enabled = true;
 		iTween.MoveTo (GameObject.FindGameObjectWithTag ("gun"),
-			new Vector3 (oldPosition.position.x,
-				oldPosition.position.y + 0.5f, 
-				oldPosition.position.z), 0.5f);
+			new Vector3 (oldPosition.x,
+				oldPosition.y, 
+				oldPosition.z), 0.5f);
 		StartCoroutine (waitForGunActive (1));
 		// The magazine count is reset only after the 3 s wait, so firing stays blocked until then.
 		bulletCounter = 0;

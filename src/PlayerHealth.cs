@@ -11,7 +11,7 @@ public class PlayerHealth : MonoBehaviour {
 	public int startingHealth ;
 	public Image damageImage;								// Reference to an image to flash on the screen on being hurt.
 	public bool damaged;									// True when the player gets damaged.
-	public Color flashColor = new Color(255f, 1f, 1f, 200f);// The colour the damageImage is set to, to flash.
+	public Color flashColor = new Color32(255, 1, 1, 200);// The colour the damageImage is set to, to flash.
 	public float flashSpeed = 1f;							// The speed the damageImage will fade at.
 	public Slider healthSlider;
 	public static PlayerHealth Instance;

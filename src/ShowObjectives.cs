@@ -18,7 +18,6 @@ public class ShowObjectives : MonoBehaviour {
         playButton.SetActive(false);
         loading.SetActive(false);
         text.text = string.Empty;
-        StartCoroutine(waitForNext());
         MoPubAds.showAd(MoPubAds._interstitialOnSelectionId);
         // Only levels 1 to 10 have a text; any other level keeps the previous objectiveText.
         if (Constants.Level == 1)
@@ -41,6 +40,7 @@ public class ShowObjectives : MonoBehaviour {
             Constants.objectiveText = "Kill all 18 Enemies in Casino and Concert Hall !";
         if (Constants.Level == 10)
             Constants.objectiveText = "Kill all 15 Enemies in time to Complete Level !";
+        StartCoroutine(waitForNext());
     }
 
     // Update is called once per frame

@@ -136,6 +136,7 @@ public class EnemyTests : Scene
 		Level();
 		GameObject g = Body("Runner", new Vector3(0, 0, 20));
 		g.transform.rotation = Quaternion.Euler(0, 180, 0);
+		g.AddComponent<BoxCollider>().size = new Vector3(1, 1.8f, 1);
 		hoMove mover = g.AddComponent<hoMove>();
 		mover.speed = 0;
 		EnemyAiRayCast ai = g.AddComponent<EnemyAiRayCast>();

@@ -39,6 +39,9 @@ public class LevelEndTests : Scene
 		Assert.Equal(1, PlayerPrefs.GetInt("modesUnlockedNumber"));
 		Assert.Equal(100 + 300 + 60, PlayerPrefs.GetInt(Constants.totalCurrency));
 		Assert.Equal(new[] { "showAd interstitialOnGpEnd", "showBanner banner" }, MoPubAds.Calls);
+		Host.KeyDown(KeyCode.Escape);
+		Host.Frame(Step);
+		Assert.Null(Find("PauseBg"));
 
 		Game.Retry();
 		Host.Frame(Step);
@@ -67,6 +70,9 @@ public class LevelEndTests : Scene
 		Host.Run(3.1f);
 		Assert.Equal(11, PlayerPrefs.GetInt("LevelsUnlocked"));
 		Assert.Equal(2, PlayerPrefs.GetInt("modesUnlockedNumber"));
+		Game.Next();
+		Host.Frame(Step);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
@@ -227,7 +233,7 @@ public class LevelEndTests : Scene
 		health.TakeDamage();
 		Host.Frame(Step);
 		Assert.Equal(9f, Get<Slider>("HealthSlider").value);
-		Assert.Equal(health.flashColor.ToString(), Get<Image>("DamageImage").color.ToString());
+		Assert.Equal("RGBA(1.000, 0.004, 0.004, 0.784)", Get<Image>("DamageImage").color.ToString());
 		Host.Run(2);
 		Assert.True(Get<Image>("DamageImage").color.a < 1);
 		for (int i = 0; i < 8; i++) health.TakeDamage();

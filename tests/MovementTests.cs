@@ -92,6 +92,10 @@ public class MovementTests : Scene
 		Assert.Equal(5, walker.transform.eulerAngles.y, 1);
 		Assert.True(walker.transform.position.z < 2.5f);
 		Assert.True(walker.transform.position.y < -6);
+		Vector3 turning = walker.transform.position;
+		stick.transform.position = new Vector3(1.5f, 0, 10);
+		Host.Run(1);
+		Assert.Equal(0, Vector3.Distance(new Vector3(turning.x, 0, turning.z), new Vector3(walker.transform.position.x, 0, walker.transform.position.z)), 1);
 
 		stick.transform.position = new Vector3(0, 0, 10);
 		Host.Frame(Step);

@@ -153,7 +153,11 @@ public class SelectionTests : Scene
 		Get<ShowObjectives>("ShowObjectives").Back();
 		Host.Frame(Step);
 		Assert.Equal("LevelSelection", Host.SceneName);
+		Constants.objectiveText = "";
 		Open("ObjectiveScene");
+		Host.Run(1);
+		Assert.Null(Find("Play"));
+		Assert.StartsWith(Get<Text>("ObjectiveText").text, objective);
 		Host.KeyDown(KeyCode.Escape);
 		Host.Frame(Step);
 		Assert.Equal("LevelSelection", Host.SceneName);

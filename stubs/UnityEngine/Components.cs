@@ -179,13 +179,15 @@ namespace UnityEngine.AI
 	{
 		public float speed = 3.5f;
 		Vector3? destination;
+		bool stopped;
 
 		public bool SetDestination(Vector3 target) { destination = target; return true; }
-		public void Stop() { destination = null; }
+		public void Stop() { stopped = true; }
+		public void Resume() { stopped = false; }
 
 		void Update()
 		{
-			if (destination == null) return;
+			if (destination == null || stopped) return;
 			Vector3 gap = destination.Value - transform.position;
 			transform.position = transform.position + Vector3.ClampMagnitude(gap, speed * Time.deltaTime);
 		}
