@@ -432,10 +432,7 @@ public class PlayerController : MonoBehaviour {
 			this.gameObject.GetComponent<AudioSource> ().PlayOneShot (reloadgun);
 		}
 		fireButton.enabled = true;
-		iTween.MoveTo (GameObject.FindGameObjectWithTag ("gun"),
-			new Vector3 (oldPosition.x,
-				oldPosition.y, 
-				oldPosition.z), 0.5f);
+		iTween.MoveTo (GameObject.FindGameObjectWithTag ("gun"), oldPosition, 0.5f);
 		StartCoroutine (waitForGunActive (1));
 		// The magazine count is reset only after the 3 s wait, so firing stays blocked until then.
 		bulletCounter = 0;
