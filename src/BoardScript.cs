@@ -11,11 +11,11 @@ public class BoardScript : MonoBehaviour
     public TextMesh health;
     public int boardLife;
     private int showLife;
-    private int i;
+    private int boardIndex;
     private float timer;
     public bool boardKill;
     public GameObject[] boards;
-    private int tim;
+    private int seconds;
     private GameObject[] liveBoards;
     private int downBoardTime;
     // Use this for initialization
@@ -26,7 +26,7 @@ public class BoardScript : MonoBehaviour
         {
             Constants.BoardPower = 1;
             Constants.BoardheadShotPower = Constants.BoardPower;
-            // Plus ticks once a second. tim must exceed 20, so the first board drops about 21 s
+            // Plus ticks once a second. seconds must exceed 20, so the first board drops about 21 s
             // in.
             InvokeRepeating("Plus", 1, 1);
             downBoardTime = 20;
@@ -88,18 +88,18 @@ public class BoardScript : MonoBehaviour
         showLife = Constants.BoardPower - boardLife;
         health.text = "" + showLife;
 
-        // Plus also counts during pause, and tim resets only here, so a board may drop on the
+        // Plus also counts during pause, and seconds resets only here, so a board may drop on the
         // first unpaused frame.
-        if (tim> downBoardTime&& Constants.gamecomplete == false
+        if (seconds> downBoardTime&& Constants.gamecomplete == false
             && Constants.gameover == false && Constants.gamepause == false)
         {
-            tim = 0;
+            seconds = 0;
             boards = GameObject.FindGameObjectsWithTag("Board");
            
             Debug.Log(timer+" timer   "+ Constants.Timing);
             // Random.Range excludes the upper bound. With no "Board" objects, boards[0] is out of
             // range.
-            i= Random.Range(0, boards.Length);
+            boardIndex= Random.Range(0, boards.Length);
             BoardDown();
         }
 
@@ -119,30 +119,30 @@ public class BoardScript : MonoBehaviour
     {
         // A board whose Animation holder already reads "Kill" matches no branch, so picking it
         // again drops nothing.
-        if (boards[i].GetComponentInParent<Animation>().gameObject.tag == "Board1")
+        if (boards[boardIndex].GetComponentInParent<Animation>().gameObject.tag == "Board1")
         {
-            boards[i].GetComponentInParent<Animation>().gameObject.tag = "Kill";
+            boards[boardIndex].GetComponentInParent<Animation>().gameObject.tag = "Kill";
             // Playing backwards from 0.5 s lowers the board.
-            boards[i].GetComponentInParent<Animation>()["BoardAnimation"].speed = -1;
-            boards[i].GetComponentInParent<Animation>()["BoardAnimation"].time = 0.5f;
-            boards[i].GetComponentInParent<Animation>().Play("BoardAnimation");
+            boards[boardIndex].GetComponentInParent<Animation>()["BoardAnimation"].speed = -1;
+            boards[boardIndex].GetComponentInParent<Animation>()["BoardAnimation"].time = 0.5f;
+            boards[boardIndex].GetComponentInParent<Animation>().Play("BoardAnimation");
             Constants.downBoard++;
 
         }
-        else if (boards[i].GetComponentInParent<Animation>().gameObject.tag == "Board2")
+        else if (boards[boardIndex].GetComponentInParent<Animation>().gameObject.tag == "Board2")
         {
-            boards[i].GetComponentInParent<Animation>().gameObject.tag = "Kill";
-            boards[i].GetComponentInParent<Animation>()["BoardAnimation2"].speed = -1;
-            boards[i].GetComponentInParent<Animation>()["BoardAnimation2"].time = 0.5f;
-            boards[i].GetComponentInParent<Animation>().Play("BoardAnimation2");
+            boards[boardIndex].GetComponentInParent<Animation>().gameObject.tag = "Kill";
+            boards[boardIndex].GetComponentInParent<Animation>()["BoardAnimation2"].speed = -1;
+            boards[boardIndex].GetComponentInParent<Animation>()["BoardAnimation2"].time = 0.5f;
+            boards[boardIndex].GetComponentInParent<Animation>().Play("BoardAnimation2");
             Constants.downBoard++;
         }
-        else if (boards[i].GetComponentInParent<Animation>().gameObject.tag == "Board3")
+        else if (boards[boardIndex].GetComponentInParent<Animation>().gameObject.tag == "Board3")
         {
-            boards[i].GetComponentInParent<Animation>().gameObject.tag = "Kill";
-            boards[i].GetComponentInParent<Animation>()["BoardAnimation3"].speed = -1;
-            boards[i].GetComponentInParent<Animation>()["BoardAnimation3"].time = 0.5f;
-            boards[i].GetComponentInParent<Animation>().Play("BoardAnimation3");
+            boards[boardIndex].GetComponentInParent<Animation>().gameObject.tag = "Kill";
+            boards[boardIndex].GetComponentInParent<Animation>()["BoardAnimation3"].speed = -1;
+            boards[boardIndex].GetComponentInParent<Animation>()["BoardAnimation3"].time = 0.5f;
+            boards[boardIndex].GetComponentInParent<Animation>().Play("BoardAnimation3");
             Constants.downBoard++;
 
         }
@@ -158,7 +158,7 @@ public class BoardScript : MonoBehaviour
     {
         if (!Constants.settingPressed)
         {
-            tim++;
+            seconds++;
         }
     }
 }

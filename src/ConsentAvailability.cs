@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ConsentAvailability : MonoBehaviour {
 
-    private MoPubBase.Consent.Status cc;
+    private MoPubBase.Consent.Status consentStatus;
     public string PrivacyPolicyURL;
     public GameObject PrivacyStatusBtn;
 
@@ -17,7 +17,7 @@ public class ConsentAvailability : MonoBehaviour {
 
 
         // The button appears while consent is neither given nor refused.
-        if ((cc != MoPubBase.Consent.Status.Consented) && (cc != MoPubBase.Consent.Status.Denied))
+        if ((consentStatus != MoPubBase.Consent.Status.Consented) && (consentStatus != MoPubBase.Consent.Status.Denied))
         {
             Debug.Log("Not Consented");
             PrivacyStatusBtn.SetActive(true);

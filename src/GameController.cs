@@ -31,7 +31,7 @@ public class GameController : MonoBehaviour {
     public AudioSource LevelFailSound;
     public AudioSource LevelCompleteSound;
     public AudioSource gamepauseSound;
-    Vector3 position;
+    Vector3 minimapPosition;
     public GameObject player3rdPerson;
     public GameObject target2;
     bool test = false;
@@ -95,7 +95,7 @@ public class GameController : MonoBehaviour {
         if (minimapCamera != null)
         {
             minimapRect = minimapCamera.rect;
-            position = minimapCamera.transform.position;
+            minimapPosition = minimapCamera.transform.position;
         }
     }
 
@@ -307,11 +307,11 @@ public class GameController : MonoBehaviour {
     /// <summary>
     /// Like GameOverFail with a caller-set delay, but leaves the player controls active.
     /// </summary>
-    public IEnumerator gameOver(float i)
+    public IEnumerator gameOver(float delay)
     {
     UI.SetActive(false);
     Constants.gameover = true;
-    yield return new WaitForSeconds(i);
+    yield return new WaitForSeconds(delay);
 
         if (PlayerPrefs.GetInt("SoundEnabled") == 0)
         {
@@ -344,7 +344,7 @@ public class GameController : MonoBehaviour {
         // Restores the rect and position saved in Start; the size is a set value, not the one
         // saved.
         minimapCamera.rect = minimapRect;
-        minimapCamera.transform.position = position;
+        minimapCamera.transform.position = minimapPosition;
         minimapCamera.orthographicSize = 167.2343f;
     }
 
@@ -362,7 +362,7 @@ public class GameController : MonoBehaviour {
     {
         minimapPressedAgain.SetActive(false);
         minimapCamera.rect = minimapRect;
-        minimapCamera.transform.position = position;
+        minimapCamera.transform.position = minimapPosition;
         minimapCamera.orthographicSize = 54.20901f;
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Gun shop screen. Index i picks the shown model: 0 Pistol, 1 ShotGun, 2 AK47, 3 M4A1, 4 UMP. The
+/// Gun shop screen. gunIndex picks the shown model: 0 Pistol, 1 ShotGun, 2 AK47, 3 M4A1, 4 UMP. The
 /// choice is stored in the "gun" pref, and an ownership pref of 1 means bought.
 /// </summary>
 public class GunSelection : MonoBehaviour {
@@ -15,7 +15,7 @@ public class GunSelection : MonoBehaviour {
 	
 	
 	private bool pressed;//bool to check pressed
-	private int i;//counter
+	private int gunIndex;//shown gun
 	public AudioClip buttonSound;//sound
 
 	public int gun;//selected gun number
@@ -131,20 +131,20 @@ public class GunSelection : MonoBehaviour {
 		}
 		
 		
-		// Sliders are zeroed so the fill animation restarts for the new gun. If i is outside the
+		// Sliders are zeroed so the fill animation restarts for the new gun. If gunIndex is outside the
 		// array, no model is shown and pressed stays false, so this check repeats every frame.
-		if(i<gunsModel.Length && i>=0 && !pressed){
+		if(gunIndex<gunsModel.Length && gunIndex>=0 && !pressed){
 			for(int b=0;b<gunsPower.Length;b++){
 				gunsPower[b].value=0;}
 			
 			pressed=true;
 			
-			gunsModel[i].SetActive(true);//activate gun model respective of index i
+			gunsModel[gunIndex].SetActive(true);//activate gun model respective of index gunIndex
 			
 
 			j=0.1f;
 			
-			if(i==0){
+			if(gunIndex==0){
 				// Selection is saved while browsing, so selectGun and the next scene read this
 				// value.
 				PlayerPrefs.SetString ("gun", "Pistol");
@@ -157,7 +157,7 @@ public class GunSelection : MonoBehaviour {
 					buyButton.SetActive(true);//buy activate
 				}
 			}
-			else if(i==1){
+			else if(gunIndex==1){
 				PlayerPrefs.SetString ("gun", "ShotGun");//gun save as shotgun
 				gunNameText.text="Shotgun";
 				if(PlayerPrefs.GetInt(Constants.shotgun)==1){//shotgun was already bought
@@ -168,7 +168,7 @@ public class GunSelection : MonoBehaviour {
 					buyButton.SetActive(true);//buy activate
 					gunPriceText.text=""+PlayerPrefs.GetInt(Constants.shotGunPrice);}
 			}
-			else if(i==2){
+			else if(gunIndex==2){
 				PlayerPrefs.SetString ("gun", "AK47");//gun save as ak47
 				gunNameText.text="AK47";
 				if(PlayerPrefs.GetInt(Constants.ak47)==1){//ak47 was already bought
@@ -178,7 +178,7 @@ public class GunSelection : MonoBehaviour {
 					selectButton.SetActive(false);//deactivate select button
 					buyButton.SetActive(true);//buy activate
 					gunPriceText.text=""+PlayerPrefs.GetInt(Constants.ak47Price);}
-			}else if(i==3){
+			}else if(gunIndex==3){
 				PlayerPrefs.SetString ("gun", "M4A1");//gun save as m4a1
 				gunNameText.text="M4A1";
 				if(PlayerPrefs.GetInt(Constants.m4a1)==1){//m4a1 was already bought
@@ -188,7 +188,7 @@ public class GunSelection : MonoBehaviour {
 					selectButton.SetActive(false);//deactivate select button
 					buyButton.SetActive(true);//buy activate
 					gunPriceText.text=""+PlayerPrefs.GetInt(Constants.m4a1Price);}
-			}else if(i==4){
+			}else if(gunIndex==4){
 				PlayerPrefs.SetString ("gun", "UMP");//gun save as ump
 				gunNameText.text="UMP-45";
 				if(PlayerPrefs.GetInt(Constants.ump45)==1){//ump was already bought
@@ -203,12 +203,12 @@ public class GunSelection : MonoBehaviour {
 		}
 		// The right Button is disabled at the first gun and the left one at the last; a disabled
 		// Button ignores clicks.
-		if(i==0 ){//if i is 0 deactivate right button
+		if(gunIndex==0 ){//if gunIndex is 0 deactivate right button
 			right.enabled=false;
 		}else{//activate right button
 			right.enabled=true;
 		}
-		if(i==gunsModel.Length-1){//deactivate left button if index equal to gunsmodel length
+		if(gunIndex==gunsModel.Length-1){//deactivate left button if index equal to gunsmodel length
 			left.enabled=false;
 		}else{//activate left button
 			left.enabled=true;
@@ -217,26 +217,26 @@ public class GunSelection : MonoBehaviour {
 	//right and left buttons for gun models
 	public void RightPressed(){
 		pressed=false;
-		// i can reach gunsModel.Length here, one past the last model; Update then shows no model
+		// gunIndex can reach gunsModel.Length here, one past the last model; Update then shows no model
 		// for it.
-		if(i<gunsModel.Length){//increment index
+		if(gunIndex<gunsModel.Length){//increment index
 			
-			i++;//increment index
+			gunIndex++;//increment index
 			
 		}
 		
 		if (PlayerPrefs.GetInt("SoundEnabled")==0) {//if player sound pref
 			GetComponent<AudioSource>().PlayOneShot(buttonSound);//play button sound
 		}
-		Debug.Log (" i = "+i+" guns "+gunsModel.Length);
+		Debug.Log (" i = "+gunIndex+" guns "+gunsModel.Length);
 		
 	}
 	public void LeftPressed(){
 		pressed=false;
-		// i never goes below 0.
-		if(i>0){//decrement index
+		// gunIndex never goes below 0.
+		if(gunIndex>0){//decrement index
 			
-			i--;//decrement index
+			gunIndex--;//decrement index
 		}
 		
 		if (PlayerPrefs.GetInt("SoundEnabled")==0) {//if player sound pref

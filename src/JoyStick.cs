@@ -90,17 +90,17 @@ public class JoyStick : MonoBehaviour {
         // Drag plane passes through the stick and faces the camera, so screen motion maps onto it
         // at a fixed depth.
         plane.SetNormalAndPosition(_camera.transform.forward, transform.position);
-        Ray Rayhit = _camera.ScreenPointToRay(touch);
+        Ray touchRay = _camera.ScreenPointToRay(touch);
         float dist;
-        plane.Raycast(Rayhit, out dist);
+        plane.Raycast(touchRay, out dist);
         // Keeps the grab offset so the knob does not jump to sit under the finger.
-        v3Offset = transform.position - Rayhit.GetPoint(dist);
+        v3Offset = transform.position - touchRay.GetPoint(dist);
 	}
 	void OnMouseDragEvent (Vector2 touch)  {
-        Ray Rayhit = _camera.ScreenPointToRay(touch);
+        Ray touchRay = _camera.ScreenPointToRay(touch);
         float dist;
-        plane.Raycast(Rayhit, out dist);
-        Vector3 v3Pos = Rayhit.GetPoint(dist);
+        plane.Raycast(touchRay, out dist);
+        Vector3 v3Pos = touchRay.GetPoint(dist);
         Vector3 newClampPos = v3Pos + v3Offset;
         Vector3 clampedPosTorel = newClampPos - oldPosition;
         // ClampMagnitude keeps the knob inside a circle of radius around the rest point.

@@ -10,9 +10,9 @@ public class LevelManager : MonoBehaviour {
 	public GameObject board2;
 	public GameObject board3;
 
-	private int i;
-	private int j;
-	private int k;
+	private int boardType;
+	private int spawnedBoards;
+	private int positionIndex;
 
 	/// <summary>
 	/// One flag per spawn spot (0 free, 1 taken), so a stage can use at most 100 spots.
@@ -288,26 +288,26 @@ public class LevelManager : MonoBehaviour {
 		
 		// Spawns enemyPerLevel minus numberOfExtraEnemies boards, e.g. stage 3 gives 4 - 1 = 3 and
 		// stage 14 gives 6 - 6 = 0.
-		while (j < Constants.enemyPerLevel-Constants.numberOfExtraEnemies) {
-			print (j +" "+Constants.enemyPerLevel);
+		while (spawnedBoards < Constants.enemyPerLevel-Constants.numberOfExtraEnemies) {
+			print (spawnedBoards +" "+Constants.enemyPerLevel);
 			// The wait comes before each spawn, so the first board appears 3 seconds after the
 			// stage starts.
 			yield return new WaitForSeconds (3f);
-			// The integer overload excludes the upper bound, so i is 0, 1 or 2.
-			i = Random.Range (0, 3);
-			RandomNumber ();
-			if(j==Constants.enemyPerLevel){
+			// The integer overload excludes the upper bound, so boardType is 0, 1 or 2.
+			boardType = Random.Range (0, 3);
+			PickFreePosition ();
+			if(spawnedBoards==Constants.enemyPerLevel){
 				StopCoroutine (waitForNext ());
 			}
 			// 0 spawns board1, 1 spawns board3 and 2 spawns board2.
-			if (i == 0) {
-				Instantiate (board1, Level1Positions [k].transform.position, Level1Positions [k].transform.rotation);
-			} else if (i == 1) {
-				Instantiate (board3, Level1Positions [k].transform.position, Level1Positions [k].transform.rotation);
-			} else if (i == 2) {
-				Instantiate (board2, Level1Positions [k].transform.position, Level1Positions [k].transform.rotation);
+			if (boardType == 0) {
+				Instantiate (board1, Level1Positions [positionIndex].transform.position, Level1Positions [positionIndex].transform.rotation);
+			} else if (boardType == 1) {
+				Instantiate (board3, Level1Positions [positionIndex].transform.position, Level1Positions [positionIndex].transform.rotation);
+			} else if (boardType == 2) {
+				Instantiate (board2, Level1Positions [positionIndex].transform.position, Level1Positions [positionIndex].transform.rotation);
 			}
-			j++;
+			spawnedBoards++;
 		}
 
 	}
@@ -315,18 +315,18 @@ public class LevelManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// Picks a spawn spot that is not yet taken, stores it in k and marks it taken.
+	/// Picks a spawn spot that is not yet taken, stores it in positionIndex and marks it taken.
 	/// </summary>
-	void RandomNumber(){
+	void PickFreePosition(){
 
-		k = UnityEngine.Random.Range (0, Level1Positions.Length);
+		positionIndex = UnityEngine.Random.Range (0, Level1Positions.Length);
 	
-		if (occupiedArray [k] == 0) {
-			occupiedArray [k] = 1;
+		if (occupiedArray [positionIndex] == 0) {
+			occupiedArray [positionIndex] = 1;
 		} else {
 			// Retries until a free spot comes up, so the stage must not spawn more boards than it
 			// has spots.
-			RandomNumber ();
+			PickFreePosition ();
 		}
 
 	}

@@ -47,7 +47,7 @@ public class Levels : MonoBehaviour {
 	int downNumber;
 	int upNumver;
 	int i;
-	int j;
+	int openedLevels;
     public GameObject[] LevelsArray;
     public AudioClip buttonSound, levelselectSound;
 
@@ -81,7 +81,7 @@ public class Levels : MonoBehaviour {
 			// Children are taken in order, so child index i is level i+1; only those below the
 			// saved unlock count are opened.
 			if((i <  UnlockedLevel)){
-				j++;
+				openedLevels++;
                 Debug.Log(UnlockedLevel);
 				//#Disables the MakingChildren which is lock image
 
@@ -103,14 +103,14 @@ public class Levels : MonoBehaviour {
         hover9.SetActive(false);
         hover10.SetActive(false);
         Debug.Log("i is "+i);
-        // j counts opened levels; when it matches the saved unlock, the newest unlocked level is
+        // When openedLevels matches the saved unlock, the newest unlocked level is
         // highlighted. hoverArray needs at least that many entries or this index fails.
-        if (j == UnlockedLevel) {
-            hoverArray[j-1].SetActive(true);
+        if (openedLevels == UnlockedLevel) {
+            hoverArray[openedLevels-1].SetActive(true);
         }
 
         // Preselects the highest unlocked level as the current one.
-        Constants.Level = j;
+        Constants.Level = openedLevels;
         // SoundEnabled 1 means muted; any other value, including an unset key, plays music.
         if (PlayerPrefs.GetInt("SoundEnabled") == 1)
         {

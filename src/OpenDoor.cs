@@ -5,7 +5,7 @@ public class OpenDoor : MonoBehaviour {
 	float nextFire;
 	float fireRate=10;
 	float distance=9;
-	float i;
+	float swingStep;
 	public GameObject position;
 	// Use this for initialization
 	void Start () {
@@ -20,18 +20,18 @@ public class OpenDoor : MonoBehaviour {
 		if(GameObject.Find("Player")!=null)
 		distance = Vector3.Distance (transform.position, GameObject.Find ("Player").transform.position);
 
-		// i grows by one each frame up to 15, so the door turns 1 + 2 + ... + 15 = 120 degrees
+		// swingStep grows by one each frame up to 15, so the door turns 1 + 2 + ... + 15 = 120 degrees
 		// about z.
-		if(distance<4 && i<15)
+		if(distance<4 && swingStep<15)
 		{
-			i++;
-			transform.Rotate (new Vector3 (0, 0, i));
+			swingStep++;
+			transform.Rotate (new Vector3 (0, 0, swingStep));
 			
 		}
-		else if(distance>6 && i>0 && Constants.anim)
+		else if(distance>6 && swingStep>0 && Constants.anim)
 		{
 			
-			i=0;
+			swingStep=0;
 			transform.rotation=position.transform.rotation;
 		}
 	

@@ -39,12 +39,12 @@ public class PlayerController : MonoBehaviour {
 	Color oldColorCrossHair;
 	Vector3 oldPosition ;
 
-	int firedBullets ;
+	int magazineSize ;
 	bool multiFire;
 
 	/// <summary>
 	/// Every gun is hidden first so only the saved choice is shown. If the saved "gun" string
-	/// matches none of the branches, all guns stay hidden and firedBullets stays 0, so Fire never
+	/// matches none of the branches, all guns stay hidden and magazineSize stays 0, so Fire never
 	/// shoots.
 	/// </summary>
 	void Start(){
@@ -60,9 +60,9 @@ public class PlayerController : MonoBehaviour {
 			M4A1.SetActive (false);
 			ShotGun.SetActive (false);
 			UMP.SetActive (false);
-			// firedBullets is the magazine size and fireRate is the number of seconds between
+			// magazineSize is the rounds per magazine and fireRate is the number of seconds between
 			// automatic shots. For example, the pistol holds 9 rounds at 1 shot per second.
-			firedBullets = 9;
+			magazineSize = 9;
 			multiFire = false;
 			fireRate = 1.0f;
 		} else if (PlayerPrefs.GetString ("gun") == "ShotGun") {
@@ -71,7 +71,7 @@ public class PlayerController : MonoBehaviour {
 			M4A1.SetActive (false);
 			ShotGun.SetActive (true);
 			UMP.SetActive (false);
-			firedBullets = 8;
+			magazineSize = 8;
 			multiFire = false;
 			fireRate = 1.0f;
 		} else if (PlayerPrefs.GetString ("gun") == "AK47") {
@@ -80,7 +80,7 @@ public class PlayerController : MonoBehaviour {
 			M4A1.SetActive (false);
 			ShotGun.SetActive (false);
 			UMP.SetActive (false);
-			firedBullets = 30;
+			magazineSize = 30;
 			fireRate = 0.3f;
 		} else if (PlayerPrefs.GetString ("gun") == "M4A1") {
 			pistol.SetActive (false);
@@ -88,7 +88,7 @@ public class PlayerController : MonoBehaviour {
 			M4A1.SetActive (true);
 			ShotGun.SetActive (false);
 			UMP.SetActive (false);
-			firedBullets = 30;
+			magazineSize = 30;
 			fireRate = 0.2f;
 		} else if (PlayerPrefs.GetString ("gun") == "UMP") {
 			pistol.SetActive (false);
@@ -96,7 +96,7 @@ public class PlayerController : MonoBehaviour {
 			M4A1.SetActive (false);
 			ShotGun.SetActive (false);
 			UMP.SetActive (true);
-			firedBullets = 25;
+			magazineSize = 25;
 			fireRate = 0.2f;
 		} 
 		zoomImage.SetActive (false);
@@ -132,7 +132,7 @@ public class PlayerController : MonoBehaviour {
 		// at 0.3 s fires about 3 shots per second. Shots stop once the magazine count is reached.
 		if(multiFire && Time.time > nextFire){
 			nextFire = Time.time + fireRate;
-			if(bulletCounter < firedBullets)
+			if(bulletCounter < magazineSize)
 				Fire();
 		}
 
@@ -151,7 +151,7 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	public  void firePressed(){
-		if (bulletCounter < firedBullets) {
+		if (bulletCounter < magazineSize) {
 			multiFire = true;	
 
 		}
@@ -161,7 +161,7 @@ public class PlayerController : MonoBehaviour {
 	/// shot can fire before then because the counter check fails.
 	/// </summary>
 	public void firePressedUp(){
-		if (bulletCounter< firedBullets) {
+		if (bulletCounter< magazineSize) {
 
 		multiFire = false;
 		}
@@ -196,7 +196,7 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	public void Fire(){
-		if(bulletCounter< firedBullets){
+		if(bulletCounter< magazineSize){
 			// A SoundEnabled value of 0 means sound is on.
 			if (PlayerPrefs.GetInt ("SoundEnabled") == 0) {
 				if(PlayerPrefs.GetString("gun") == "Pistol"){
@@ -394,7 +394,7 @@ public class PlayerController : MonoBehaviour {
 			// When the magazine is empty, the reload prompt is shown and the fire button stays
 			// disabled until reloading finishes. Otherwise the button is disabled for only 0.25 s
 			// between shots.
-			if( bulletCounter == firedBullets){
+			if( bulletCounter == magazineSize){
 				GameObject.Find ("GameController").GetComponent<GameController> ().reloadText.SetActive (true);
 				GameObject.Find ("GameController").GetComponent<GameController> ().reloadButton.SetActive (true);
 				fireButton.enabled = false;

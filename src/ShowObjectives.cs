@@ -8,7 +8,7 @@ public class ShowObjectives : MonoBehaviour {
     public AudioClip LetterSound, buttonSound;
     public GameObject playButton, loading;
     public Text text;
-    private string test1 = string.Empty;
+    private string letter = string.Empty;
     int i = 0;
    
 
@@ -62,9 +62,9 @@ public class ShowObjectives : MonoBehaviour {
         {
            
             yield return new WaitForSeconds(0.13f);
-            test1 = string.Empty + Constants.objectiveText[i];
+            letter = string.Empty + Constants.objectiveText[i];
             i = i + 1;
-            text.text = text.text + test1;
+            text.text = text.text + letter;
 
             // A stored SoundEnabled of 0 is what turns the letter sound on.
             if (PlayerPrefs.GetInt("SoundEnabled") == 0)
