@@ -6,7 +6,6 @@ using UnityEngine.UI;
 /// </summary>
 public class KillCounter : MonoBehaviour {
 
-    int i;
 	// text element used to display the count
 	public Text killText;
 
@@ -20,9 +19,7 @@ public class KillCounter : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        i = Constants.enemyPerLevel;
-
-        killText.text = Constants.enemyCounter + " / " + i;
+        killText.text = Constants.enemyCounter + " / " + Constants.enemyPerLevel;
 	
 	}
 }

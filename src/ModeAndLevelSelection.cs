@@ -249,11 +249,9 @@ public class ModeAndLevelSelection : MonoBehaviour {
 			tasksArray[j].transform.GetChild(0).gameObject.SetActive(false);
 		}
 		tasksArray [i-1].transform.GetChild(0).gameObject.SetActive (true);
-		string aa = i.ToString ();
 		Constants.Level = i;
 
-		string str = "Scene" + aa;
-		Debug.Log (" str " + str);
+		Debug.Log (" str Scene" + i);
 
 
 		// Same level-to-image mapping as in Start, but here every other image is switched off,
@@ -311,9 +309,7 @@ public class ModeAndLevelSelection : MonoBehaviour {
 		}
 		
 		// Scene1 loads whatever task is selected.
-		string str = "Scene"+1;
-
-		Application.LoadLevel (str);
+		Application.LoadLevel ("Scene1");
 	}		
 
 
