@@ -148,7 +148,7 @@ public class EnemyAi : MonoBehaviour {
             nextFire = Time.time + fireRate;
             StartCoroutine("DelayedShot", 0f);
 
-           GameObject fireEffect = Instantiate(fireParticles,firePosition.transform.position,firePosition.transform.rotation) as GameObject;
+           GameObject fireEffect = Instantiate(fireParticles,firePosition.transform.position,firePosition.transform.rotation);
            Destroy(fireEffect, 2);
            // Parenting makes the muzzle effect follow the enemy during its 2 second life.
            fireEffect.transform.parent = gameObject.transform;
@@ -188,7 +188,7 @@ public class EnemyAi : MonoBehaviour {
            
            
 
-           GameObject fireEffect = Instantiate(fireParticles,firePosition.transform.position,firePosition.transform.rotation) as GameObject;
+           GameObject fireEffect = Instantiate(fireParticles,firePosition.transform.position,firePosition.transform.rotation);
            Destroy(fireEffect, 2);
            fireEffect.transform.parent = gameObject.transform;
           
@@ -210,7 +210,7 @@ public class EnemyAi : MonoBehaviour {
              }
 
         yield return new WaitForSeconds(delay);
-        instantiatedBullet = (GameObject)Instantiate(bullet, muzzleTransform.position, muzzleTransform.rotation);
+        instantiatedBullet = Instantiate(bullet, muzzleTransform.position, muzzleTransform.rotation);
         instantiatedBullet.GetComponent<Rigidbody>().velocity = instantiatedBullet.transform.TransformDirection(Vector3.forward * 100);
         StopCoroutine("DelayedShot");
     }

@@ -100,7 +100,7 @@ public class EnemyAiRayCast : MonoBehaviour {
             if (Time.time > nextFire)
             {
                 nextFire = Time.time + fireRate;
-                GameObject fireEffect = Instantiate(fireParticles, firePosition.transform.position, firePosition.transform.rotation) as GameObject;
+                GameObject fireEffect = Instantiate(fireParticles, firePosition.transform.position, firePosition.transform.rotation);
                 Destroy(fireEffect, 2);
                 fireEffect.transform.parent = gameObject.transform;
                 PlayerHealth.Instance.TakeDamage();

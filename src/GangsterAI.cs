@@ -54,7 +54,7 @@ public class GangsterAI : MonoBehaviour {
 				// shot every 3 seconds (shot at 10 s, next after 13 s).
 				if (Time.time > nextFire) {//if current time is greater than firerate time
 					nextFire = Time.time+fireRate;//set time forward by fire time
-					GameObject shots=Instantiate(fireParticles,firePosition.transform.position,firePosition.transform.rotation)as GameObject;//instantiate gun fire
+					GameObject shots=Instantiate(fireParticles,firePosition.transform.position,firePosition.transform.rotation);//instantiate gun fire
 					// Parented so the muzzle particles follow the enemy as it turns.
 					shots.transform.parent=gameObject.transform;//set gun fire's parent as gameobject
 					PlayerHealth.Instance.TakeDamage();//player take a damage

@@ -35,7 +35,7 @@ public class MachineGun : MonoBehaviour
     {
         yield return new WaitForSeconds(delay);
 
-        instantiatedBullet = (GameObject)Instantiate(bullet, muzzleTransform.position, Quaternion.Euler(Vector3.zero));
+        instantiatedBullet = Instantiate(bullet, muzzleTransform.position, Quaternion.Euler(Vector3.zero));
         // Moves the bullet 100 units along its local forward right after it spawns at the muzzle.
         instantiatedBullet.transform.Translate(Vector3.forward * 100);
         StopCoroutine("DelayedShot");

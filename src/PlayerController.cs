@@ -222,11 +222,11 @@ public class PlayerController : MonoBehaviour {
 
 			// Spark and muzzle effects are cloned from scene objects tagged "Spark" and "Muzzle",
 			// and each clone is destroyed after 2 s. Those tagged objects must exist in the scene.
-			GameObject spark = (GameObject)Instantiate (GameObject.FindWithTag("Spark"),
+			GameObject spark = Instantiate (GameObject.FindWithTag("Spark"),
 				GameObject.FindWithTag("Spark").transform.position, GameObject.FindWithTag("Spark").transform.rotation);
 			spark.GetComponent<ParticleSystem>().Play ();
 			Destroy (spark, 2.0f);
-			GameObject muzzle = (GameObject)Instantiate (GameObject.FindWithTag("Muzzle"),
+			GameObject muzzle = Instantiate (GameObject.FindWithTag("Muzzle"),
 				GameObject.FindWithTag("Muzzle").transform.position, GameObject.FindWithTag("Muzzle").transform.rotation);
 			muzzle.GetComponent<ParticleSystem>().Play ();
 			Destroy (muzzle, 2.0f);
@@ -242,7 +242,7 @@ public class PlayerController : MonoBehaviour {
 				if (hit.collider.tag == "Board1Head" || hit.collider.tag == "Board1Body" ) {
 					// The hit mark is placed 0.1 units back from the hit point along the player's
 					// forward axis, which keeps it on the near side of the board.
-					GameObject boardHit = (GameObject)Instantiate (boardHitPrefab, hit.point - transform.TransformDirection(
+					GameObject boardHit = Instantiate (boardHitPrefab, hit.point - transform.TransformDirection(
 						new Vector3(0f,0,0.1f)), 
 						Quaternion.Euler (new Vector3 (0, 90, 0)));
 					// A board that is already killed takes no more damage, but the hit mark is
@@ -286,7 +286,7 @@ public class PlayerController : MonoBehaviour {
 						}
 					}
 				}else if (hit.collider.tag == "Board2Head" || hit.collider.tag == "Board2Body" ) {
-					GameObject boardHit = (GameObject)Instantiate (boardHitPrefab, hit.point - transform.TransformDirection(
+					GameObject boardHit = Instantiate (boardHitPrefab, hit.point - transform.TransformDirection(
 						new Vector3(0f,0,0.1f)), 
 						Quaternion.Euler (new Vector3 (0, 90, 0)));
 					if (hit.collider.gameObject.GetComponentInParent<BoardScript>().boardKill == false) {
@@ -317,7 +317,7 @@ public class PlayerController : MonoBehaviour {
 						}
 					}
 				}else if (hit.collider.tag == "Board3Head" || hit.collider.tag == "Board3Body") {
-					GameObject boardHit = (GameObject)Instantiate (boardHitPrefab, hit.point - transform.TransformDirection(
+					GameObject boardHit = Instantiate (boardHitPrefab, hit.point - transform.TransformDirection(
 						new Vector3(0f,0,0.1f)), 
 						Quaternion.Euler (new Vector3 (0, 90, 0)));
 					if (hit.collider.gameObject.GetComponentInParent<BoardScript>().boardKill == false) {
@@ -348,7 +348,7 @@ public class PlayerController : MonoBehaviour {
 						}
 					}
 				 }else if (hit.collider.tag == "MovingBoard" || hit.collider.tag == "MovingBoardHead") {
-					GameObject boardHit = (GameObject)Instantiate (boardHitPrefab, hit.point - transform.TransformDirection(
+					GameObject boardHit = Instantiate (boardHitPrefab, hit.point - transform.TransformDirection(
 						new Vector3(0f,0,0.1f)), 
 						Quaternion.Euler (new Vector3 (0, 90, 0)));
 					if (hit.collider.gameObject.GetComponentInParent<MovingBoardScript>().boardKill == false) {
@@ -384,7 +384,7 @@ public class PlayerController : MonoBehaviour {
 				}
 				else{
 					Debug.Log ("hello i m in ground        //////////// ");
-					GameObject groundHit = (GameObject)Instantiate (groundHitPrefab, hit.point - transform.TransformDirection(
+					GameObject groundHit = Instantiate (groundHitPrefab, hit.point - transform.TransformDirection(
 								new Vector3(0f,0,0.1f)), 
 						Quaternion.Euler (new Vector3 (0, 90, 0)));
 					Destroy (groundHit, 2.0f);
