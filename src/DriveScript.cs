@@ -153,10 +153,9 @@ public class DriveScript : MonoBehaviour {
 		}
 		
 		for (int i = 0; i<visibleWheels.Length; i++) {
-			GameObject tempWheel = getVisibleWheel(i);
 			// rpm × 6 turns revolutions per minute into degrees per second (360 / 60), so 100 rpm
 			// spins 600° per second.
-			tempWheel.transform.Rotate(busSpeed*6*Time.deltaTime,0,0);
+			getVisibleWheel(i).transform.Rotate(busSpeed*6*Time.deltaTime,0,0);
 			
 		}
 	}
@@ -180,23 +179,20 @@ public class DriveScript : MonoBehaviour {
 	
 	GameObject getWheel(int n) {
 		
-		GameObject tempWheel = wheels[n].gameObject;
-		return tempWheel;
+		return wheels[n].gameObject;
 		
 	}
 	
 	GameObject getVisibleWheel(int n) {
 		
-		GameObject tempWheel = visibleWheels[n].gameObject;
-		return tempWheel;
+		return visibleWheels[n].gameObject;
 		
 	}
 	
 	
 	WheelCollider GetCollider(int n) {
 		
-		WheelCollider tempWheel = (WheelCollider) wheels[n].transform.gameObject.GetComponent("WheelCollider");
-		return tempWheel;
+		return (WheelCollider) wheels[n].transform.gameObject.GetComponent("WheelCollider");
 		
 	}
 }

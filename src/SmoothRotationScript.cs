@@ -100,7 +100,6 @@ public class SmoothRotationScript : MonoBehaviour
 			// Touch aiming is ignored while paused, finished, failed or in settings, but the
 			// smoothing below still runs.
 			if(Input.touchCount > 0 && !Constants.gamepause && !Constants.gamecomplete && !Constants.gameover && !Constants.settingPressed){
-				EventSystem eventSystem = EventSystem.current; 
 				// Every touch adds its own drag, so two fingers moving together turn the view
 				// twice as fast.
 				for (int i=0; i<Input.touchCount ; i++) {
