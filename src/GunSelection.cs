@@ -27,7 +27,7 @@ public class GunSelection : MonoBehaviour {
 	public Slider[] gunsPower;//gun attribute sliders
 
 	public Text gunNameText;//gun name for page text
-	private float j = 0.1f;//fill step
+	private float fillStep = 0.1f;//fill step
 	
 	// Use this for initialization
 	void Start () {
@@ -142,7 +142,7 @@ public class GunSelection : MonoBehaviour {
 			gunsModel[gunIndex].SetActive(true);//activate gun model respective of index gunIndex
 			
 
-			j=0.1f;
+			fillStep=0.1f;
 			
 			if(gunIndex==0){
 				// Selection is saved while browsing, so selectGun and the next scene read this

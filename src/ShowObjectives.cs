@@ -9,7 +9,7 @@ public class ShowObjectives : MonoBehaviour {
     public GameObject playButton, loading;
     public Text text;
     private string letter = string.Empty;
-    int i = 0;
+    int letterIndex = 0;
    
 
 	// Use this for initialization
@@ -62,8 +62,8 @@ public class ShowObjectives : MonoBehaviour {
         {
            
             yield return new WaitForSeconds(0.13f);
-            letter = string.Empty + Constants.objectiveText[i];
-            i = i + 1;
+            letter = string.Empty + Constants.objectiveText[letterIndex];
+            letterIndex = letterIndex + 1;
             text.text = text.text + letter;
 
             // A stored SoundEnabled of 0 is what turns the letter sound on.
