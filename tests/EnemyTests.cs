@@ -220,13 +220,18 @@ public class EnemyTests : Scene
 		police.transform.position = new Vector3(0, 0, -10);
 		police.AddComponent<Animation>();
 		police.AddComponent<NavMeshAgent>();
-		police.AddComponent<PoliceManScript>();
-		police.SetActive(false);
+		police.AddComponent<PoliceManScript>().destination = Make("Target1").transform;
+		Find("Target1").transform.position = new Vector3(0, 0, -5);
 		game.player3rdPerson = police;
 		game.target2 = Make("Target2");
 		game.target2.transform.position = new Vector3(0, 0, 20);
 		game.target2.SetActive(false);
+		Host.Run(3);
+		Assert.Null(Find("Policeman"));
+		Assert.Null(Find("Target1"));
+		Assert.Equal(new Vector3(0, 0, -5).ToString(), Find("Player").transform.position.ToString());
 
+		float handOff = police.transform.position.z;
 		Host.Send(game, "playerActiveAgain");
 		Host.Run(3.4f);
 		Assert.NotNull(Find("Player"));
@@ -238,7 +243,7 @@ public class EnemyTests : Scene
 		Assert.NotNull(Find("Policeman"));
 		Host.Run(1);
 		Assert.True(police.GetComponent<Animation>().IsPlaying("RunLoop"));
-		Assert.True(police.transform.position.z > -10);
+		Assert.True(police.transform.position.z > handOff);
 
 		Host.Run(10);
 		Assert.Null(Find("Policeman"));
