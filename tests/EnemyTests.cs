@@ -220,8 +220,9 @@ public class EnemyTests : Scene
 		police.transform.position = new Vector3(0, 0, -10);
 		police.AddComponent<Animation>();
 		police.AddComponent<NavMeshAgent>();
-		police.AddComponent<PoliceManScript>().destination = Make("Target1").transform;
-		Find("Target1").transform.position = new Vector3(0, 0, -5);
+		GameObject target1 = Make("Target1");
+		target1.transform.position = new Vector3(0, 0, -5);
+		police.AddComponent<PoliceManScript>().destination = target1.transform;
 		game.player3rdPerson = police;
 		game.target2 = Make("Target2");
 		game.target2.transform.position = new Vector3(0, 0, 20);
